@@ -1,0 +1,6 @@
+/*
+ * Declares a callback signature that takes one Mesh and returns nothing.
+ */
+using UnityEngine;
+
+public delegate void DeletionOccurred(Mesh m);

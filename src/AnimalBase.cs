@@ -26,7 +26,7 @@ public class AnimalBase : MonoBehaviour {
 	/// </summary>
 	private static	AnimalBase	m_Instance			=	null;
 	
-    public DiseaseType          disease             =   DiseaseType.DentalCaries;
+    public DiseaseType          disease             =   DiseaseType.WholeInWing;
     public AnimalState          state               =   AnimalState.Idel;
 
     protected Animator          m_Animator          =   null;

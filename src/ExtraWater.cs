@@ -47,7 +47,7 @@ public class ExtraWater : ExtraTool
             ResetTool();
     }
 
-    public override void ResetTool(bool backOrigin)
+    public override void ResetTool(bool backOrigin = true)
     {
         base.ResetTool();
         // Refills the glass for the next use.

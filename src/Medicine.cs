@@ -176,7 +176,7 @@ public class Medicine : TreatTool
                 break;
             case AnimalState.FollowWorry:
                 
-                EyeLookAtTool(gesture, animal);
+                EyeLookAtTool(gesture, animal, true);
                 // Inside the trigger with the right treatment, the dropper starts flowing and the
                 // animal is made to follow it.
                 if (IsTriggerToolTrigger(gesture) && animal.CompareToTreatTool(type))
@@ -203,7 +203,7 @@ public class Medicine : TreatTool
                 break;
             case AnimalState.FollowHappy:
 
-                EyeLookAtTool(gesture, animal);
+                EyeLookAtTool(gesture, animal, true);
                 break;
             case AnimalState.Deny:
                 EyeLookAtTool(gesture, animal, false);

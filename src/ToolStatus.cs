@@ -28,9 +28,9 @@ public class ToolStatus : MonoBehaviour
     {
         get
         {
-            // A slot with no tool assigned reports None, so callers can test Type without a null
-            // check.
-            return tool == null ? ToolType.None : tool.type;
+            // A slot with no tool assigned is the X-ray slot (the X-ray has no TreatTool), so it
+            // reports XRay.
+            return tool == null ? ToolType.XRay : tool.type;
         }
     }
     /**

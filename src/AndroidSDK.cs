@@ -33,20 +33,24 @@ public class AndroidSDK : MonoBehaviour
 
 
     /// <summary>
-    /// Static, so the static helpers below can reach it. It is only set in Start, so any static
-    /// call made before Start runs (including GetCountryISO from Awake on a Chinese system) has no
-    /// object to call.
+    /// Static, so the static helpers below can reach it. It is set in Awake before
+    /// CheckPermissionOnAwake, which needs it for GetCountryISO on a Chinese system.
     /// </summary>
     private static AndroidJavaObject _rrsdk = null;
 
     /// <summary>
-    /// The activity must be cached before CheckPermissionOnAwake, which calls into it straight
-    /// away. The three panels are hidden first so each branch shows only what it needs.
+    /// The activity and the rrsdk bridge must be set before CheckPermissionOnAwake, which calls
+    /// into them straight away. The three panels are hidden first so each branch shows only what it needs.
     /// </summary>
     private void Awake()
     {
         jc = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer");
         jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        using (AndroidJavaClass jclass = new AndroidJavaClass("com.rrsdk.RRClass"))
+        {
+            Debug.Log("init rrsdk SDK !!!!");
+            _rrsdk = jclass.CallStatic<AndroidJavaObject>("init", jo);
+        }
 
         gameloadingbar.SetActive(false);
         gameloading.SetActive(false);
@@ -216,17 +220,10 @@ public class AndroidSDK : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs after Awake, so _rrsdk is still null during CheckPermissionOnAwake.
+    /// Runs after Awake, which has set _rrsdk.
     /// </summary>
     private void Start()
     {
-
-
-        using (AndroidJavaClass jclass = new AndroidJavaClass("com.rrsdk.RRClass"))
-        {
-            Debug.Log("init rrsdk SDK !!!!");
-            _rrsdk = jclass.CallStatic<AndroidJavaObject>("init", jo);
-        }
         //this more important
         if (!PlayerPrefs.HasKey("Purchased"))
         {

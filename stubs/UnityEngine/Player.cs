@@ -96,7 +96,7 @@ namespace UnityEngine
             s_Objects.Clear(); s_Invokes.Clear(); s_Coroutines.Clear(); s_Destroys.Clear(); s_PendingLoads.Clear();
             s_Deferred = null;
             Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0; Time.timeScale = 1f; s_LevelLoadTime = 0;
-            Application.HasQuit = false;
+            Application.HasQuit = false; Application.systemLanguage = SystemLanguage.English; Application.targetFrameRate = -1;
             Debug.Lines.Clear();
             PlayerPrefs.ResetState(); Resources.ResetState(); SceneManager.ResetState();
             Input.ResetState(); Screen.ResetState(); Physics.ResetState(); Random.ResetState();
@@ -479,6 +479,7 @@ namespace UnityEngine.SceneManagement
                 else Player.Build(build);
             }
             finally { Player.SceneForNewObjects = mode == LoadSceneMode.Single ? scene : before; }
+            if (mode == LoadSceneMode.Single) Player.SendToAll("OnLevelWasLoaded", Loaded.Count - 1);
         }
     }
 }

@@ -94,9 +94,8 @@ public class CameraTranslate : MonoBehaviour
                     // Drag is scaled to screen width and inverted: dragging right moves the camera
                     // left. A full-width drag gives -3, clamped later to -2.
                     float value = -3f * gesture.deltaPosition.x / Screen.width;
-                    // The magnitude test compares against the signed max, so a later negative
-                    // sample can still replace a larger one.
-                    if (Mathf.Abs(value) > max) {
+                    // The sample of largest magnitude wins, whichever its direction.
+                    if (Mathf.Abs(value) > Mathf.Abs(max)) {
                         max = value;
                     }
                 }

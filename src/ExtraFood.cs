@@ -66,8 +66,8 @@ public class ExtraFood : ExtraTool
         switch (m_Effect)
         {
             case Effect.Disable:
-                // This cancels only a pending EatFood; a pending InvokeEatFood is left running.
-                CancelInvoke("EatFood");
+                // Cancels a pending delayed eat, then hides the food at once.
+                CancelInvoke("InvokeEatFood");
                 transform.GetChild(0).gameObject.SetActive(false);
                 break;
             case Effect.Bind:

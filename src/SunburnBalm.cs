@@ -64,7 +64,6 @@ public class SunburnBalm : SwipeTool {
         animator.SetBool("Flow", false);
         animator.SetTrigger("Close");
         base.OnToolComplete();
-        base.OnToolComplete();
     }
 
     protected override bool DecideTouchUp(Gesture gesture)

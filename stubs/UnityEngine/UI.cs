@@ -59,7 +59,14 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic
     {
         public Sprite sprite;
-        public float fillAmount = 1f;
+        private float m_FillAmount = 1f;
+
+        // Kept within 0..1, as Unity's Image does.
+        public float fillAmount
+        {
+            get { return m_FillAmount; }
+            set { m_FillAmount = Mathf.Clamp01(value); }
+        }
     }
 
     public class Text : MaskableGraphic

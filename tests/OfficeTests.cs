@@ -283,28 +283,9 @@ public class OfficeTests : HostTest
         Assert.True(tapHint.gameObject.activeSelf);
     }
 
-    // Cotton swiped clean, then the plaster dropped and its clips played: the bunny is cured.
-    static void CureBunny(Cotton cotton, Plaster plaster)
-    {
-        Scenes.Pick(cotton);
-        Scenes.DragTo(Scenes.OverAnimal);
-        Scenes.Swipe(4);
-        Scenes.Release();
-        Scenes.AnimalAnimator.Play("Reaction1");
-        Scenes.Finish(Scenes.AnimalAnimator, "Disease_Idle");
-        Scenes.Pick(plaster);
-        Scenes.DragTo(Scenes.OverAnimal);
-        Scenes.Release();
-        plaster.GetComponentInChildren<Animator>().Play("Action");
-        Scenes.AnimalAnimator.Play("Plaster");
-        Player.Run(1.1f);
-    }
-
     // The farewell carrot dropped and eaten; the animal waves goodbye to the end of its clip.
     static void Farewell(ExtraCarrot carrot)
     {
-        Scenes.AnimalAnimator.Play("Reaction2");
-        Scenes.Finish(Scenes.AnimalAnimator, "HappyIdle");
         Scenes.Pick(carrot);
         Scenes.DragTo(Scenes.OverAnimal);
         Assert.Equal(AnimalState.FollowHappy, Scenes.Animal.state);
@@ -323,7 +304,7 @@ public class OfficeTests : HostTest
         ExtraCarrot carrot = Scenes.ExtraCarrot();
         Scenes.Arrive();
 
-        CureBunny(cotton, plaster);
+        Scenes.CureWound(cotton, plaster);
 
         Assert.True(Scenes.Animal.CompleteTreatTool());
         Assert.Equal(AnimalState.Cure, Scenes.Animal.state);
@@ -357,7 +338,7 @@ public class OfficeTests : HostTest
         Plaster plaster = Scenes.Plaster();
         ExtraCarrot carrot = Scenes.ExtraCarrot();
         Scenes.Arrive();
-        CureBunny(cotton, plaster);
+        Scenes.CureWound(cotton, plaster);
         Farewell(carrot);
         Player.Run(2.5f);
         Assert.False(PlayerPrefs.HasKey("Bunny"));

@@ -7,6 +7,8 @@ using Xunit;
 
 public class PlatformTests : HostTest
 {
+    public PlatformTests() : base(false) { }
+
     static AndroidSDK LoadStartScene()
     {
         SceneManager.AddScene("Start", Scenes.AndroidStart);

@@ -57,7 +57,7 @@ namespace Fabric
 
     /// <summary>
     /// Lives on the FabricManager's object (added there when missing), so Instance exists once a
-    /// FabricManager exists. Host and tests read Posted, Playing, Presets and GetParameter.
+    /// FabricManager exists. Host and tests read Posted and Playing.
     /// </summary>
     public class EventManager : MonoBehaviour
     {
@@ -98,8 +98,6 @@ namespace Fabric
         /// </summary>
         public IReadOnlyCollection<string> Playing { get { return m_Playing; } }
 
-        public IReadOnlyList<string> Presets { get { return m_Presets; } }
-
         /// <summary>
         /// Event names the Fabric project defines; entry 0 is reserved, so a name is found at 1 or
         /// later. The host may add names.
@@ -109,13 +107,6 @@ namespace Fabric
         public bool IsPlaying(string eventName)
         {
             return m_Playing.Contains(eventName);
-        }
-
-        public float GetParameter(string eventName, string parameterName)
-        {
-            float value;
-            m_Parameters.TryGetValue(eventName + ":" + parameterName, out value);
-            return value;
         }
 
         public bool PostEvent(string eventName, EventAction eventAction)
@@ -184,12 +175,10 @@ namespace Fabric
     }
 
     /// <summary>
-    /// A group of Fabric components in the manager's hierarchy. Awake marks it initialised.
+    /// A group of Fabric components in the manager's hierarchy.
     /// </summary>
     public class GroupComponent : MonoBehaviour
     {
-        public bool Initialised { get; private set; }
-
         /// <summary>
         /// True when no GroupComponent is above it.
         /// </summary>
@@ -208,7 +197,6 @@ namespace Fabric
 
         public void Awake()
         {
-            Initialised = true;
         }
     }
 }

@@ -86,7 +86,6 @@ namespace UnityEngine
         public void SetTrigger(string name) { m_Bools[name] = true; }
         public void ResetTrigger(string name) { m_Bools[name] = false; }
         public void SetFloat(string name, float value) { m_Floats[name] = value; }
-        public float GetFloat(string name) { float v; m_Floats.TryGetValue(name, out v); return v; }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
@@ -133,9 +132,9 @@ namespace UnityEngine
             }
         }
 
-        public void CrossFade(string stateName, float transitionDuration, int layer = -1, float normalizedTime = float.NegativeInfinity)
+        public void CrossFade(string stateName, float transitionDuration)
         {
-            Play(stateName, layer, normalizedTime);
+            Play(stateName);
         }
 
         // Time in seconds into the current state.

@@ -40,14 +40,6 @@ namespace UnityEngine.Audio
             return snapshot;
         }
 
-        // Host API: the weight the last transition gave the named snapshot (0 if none).
-        public float GetSnapshotWeight(string name)
-        {
-            float weight;
-            m_Weights.TryGetValue(m_Snapshots[name], out weight);
-            return weight;
-        }
-
         public AudioMixerSnapshot FindSnapshot(string name)
         {
             AudioMixerSnapshot snapshot;

@@ -6,7 +6,6 @@ namespace UnityEngine
     {
         private float m_FieldOfView = 60f;
         private float m_NearClipPlane = 0.3f;
-        private float m_FarClipPlane = 1000f;
 
         /// <summary>
         /// First enabled camera on an active GameObject tagged "MainCamera", or null.
@@ -29,18 +28,6 @@ namespace UnityEngine
         {
             get { return m_FieldOfView; }
             set { m_FieldOfView = value; }
-        }
-
-        public float nearClipPlane
-        {
-            get { return m_NearClipPlane; }
-            set { m_NearClipPlane = value; }
-        }
-
-        public float farClipPlane
-        {
-            get { return m_FarClipPlane; }
-            set { m_FarClipPlane = value; }
         }
 
         // Half extents of the view at depth 1, from the field of view and the screen's shape.

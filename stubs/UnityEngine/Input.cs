@@ -14,12 +14,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
-        Backspace = 8,
-        Return = 13,
-        Escape = 27,
-        Space = 32,
-        Menu = 319
+        Escape = 27
     }
 
     public struct Touch
@@ -27,7 +22,6 @@ namespace UnityEngine
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -43,12 +37,10 @@ namespace UnityEngine
         private class Finger
         {
             public Touch touch;
-            public float setAt;
             public bool setThisFrame;
         }
 
         private static List<Finger> s_Fingers = new List<Finger>();
-        private static float s_Clock;
         private static bool s_MultiTouchEnabled = true;
         private static Vector3 s_MousePosition = Vector3.zero;
         private static bool[] s_MouseHeld = new bool[3];
@@ -78,26 +70,10 @@ namespace UnityEngine
             return s_Fingers[index].touch;
         }
 
-        public static Touch[] touches
-        {
-            get
-            {
-                Touch[] result = new Touch[touchCount];
-                for (int i = 0; i < result.Length; i++)
-                    result[i] = s_Fingers[i].touch;
-                return result;
-            }
-        }
-
         public static Vector3 mousePosition
         {
             get { return s_MousePosition; }
             set { s_MousePosition = value; }
-        }
-
-        public static bool GetMouseButton(int button)
-        {
-            return s_MouseHeld[button];
         }
 
         public static bool GetMouseButtonDown(int button)
@@ -117,7 +93,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Host: adds the finger or updates it. deltaPosition is the move since its last set (zero for a
-        /// new finger), deltaTime the game time since then.
+        /// new finger).
         /// </summary>
         public static void SetTouch(int fingerId, Vector2 position, TouchPhase phase)
         {
@@ -135,17 +111,14 @@ namespace UnityEngine
             {
                 finger = new Finger();
                 touch.deltaPosition = new Vector2(0f, 0f);
-                touch.deltaTime = 0f;
                 s_Fingers.Add(finger);
             }
             else
             {
                 Vector2 old = finger.touch.position;
                 touch.deltaPosition = new Vector2(position.x - old.x, position.y - old.y);
-                touch.deltaTime = s_Clock - finger.setAt;
             }
             finger.touch = touch;
-            finger.setAt = s_Clock;
             finger.setThisFrame = true;
             if (s_Fingers[0] == finger)
                 s_MousePosition = new Vector3(position.x, position.y, 0f);
@@ -181,7 +154,6 @@ namespace UnityEngine
         // Player.Step, after Time advances.
         internal static void BeginFrame()
         {
-            s_Clock += Time.deltaTime;
             foreach (Finger f in s_Fingers)
                 f.setThisFrame = false;
             for (int i = 0; i < 3; i++)
@@ -229,7 +201,6 @@ namespace UnityEngine
         internal static void ResetState()
         {
             s_Fingers.Clear();
-            s_Clock = 0f;
             s_MultiTouchEnabled = true;
             s_MousePosition = Vector3.zero;
             for (int i = 0; i < 3; i++)

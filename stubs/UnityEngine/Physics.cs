@@ -243,7 +243,6 @@ namespace UnityEngine
         public Collider collider { get { return m_Collider; } }
         public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
         public Vector3 point { get { return m_Point; } }
-        public Vector3 normal { get { return m_Normal; } }
         public float distance { get { return m_Distance; } }
     }
 
@@ -299,12 +298,6 @@ namespace UnityEngine
             return names;
         }
 
-        public int value
-        {
-            get { return m_Mask; }
-            set { m_Mask = value; }
-        }
-
         public static implicit operator int(LayerMask mask)
         {
             return mask.m_Mask;
@@ -325,13 +318,6 @@ namespace UnityEngine
                     return i;
             }
             return -1;
-        }
-
-        public static string LayerToName(int layer)
-        {
-            if (layer < 0 || layer >= s_Names.Length || s_Names[layer] == null)
-                return string.Empty;
-            return s_Names[layer];
         }
 
         public static int GetMask(params string[] layerNames)

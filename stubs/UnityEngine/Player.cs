@@ -19,7 +19,6 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> s_Methods = new Dictionary<(Type, string), MethodInfo>();
         static List<MonoBehaviour> s_Deferred;
         internal static Scene SceneForNewObjects = new Scene { name = "" };
-        internal static float s_LevelLoadTime;
         internal static readonly List<(string name, LoadSceneMode mode, AsyncOperation op)> s_PendingLoads = new List<(string, LoadSceneMode, AsyncOperation)>();
 
         /// <summary>Raised at the start of each frame, after Time and Input (EasyTouch turns touches into gestures here).</summary>
@@ -95,7 +94,7 @@ namespace UnityEngine
             foreach (GameObject go in s_Objects.ToArray()) if (!go.m_Destroyed && go.transform.m_Parent == null) DestroyNow(go);
             s_Objects.Clear(); s_Invokes.Clear(); s_Coroutines.Clear(); s_Destroys.Clear(); s_PendingLoads.Clear();
             s_Deferred = null;
-            Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0; Time.timeScale = 1f; s_LevelLoadTime = 0;
+            Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0; Time.timeScale = 1f;
             Application.HasQuit = false; Application.systemLanguage = SystemLanguage.English; Application.targetFrameRate = -1;
             Debug.Lines.Clear();
             PlayerPrefs.ResetState(); Resources.ResetState(); SceneManager.ResetState();
@@ -417,8 +416,6 @@ namespace UnityEngine.SceneManagement
     {
         internal static readonly Scene DontDestroy = new Scene { name = "DontDestroyOnLoad" };
         public string name { get; internal set; }
-        public bool isLoaded { get { return name != null; } }
-        public int buildIndex { get; internal set; }
         public static bool operator ==(Scene a, Scene b) { return a.name == b.name; }
         public static bool operator !=(Scene a, Scene b) { return a.name != b.name; }
         public override bool Equals(object o) { return o is Scene s && s == this; }
@@ -468,7 +465,6 @@ namespace UnityEngine.SceneManagement
                 foreach (GameObject go in Player.LiveObjects().ToArray())
                     if (go.m_Scene != Scene.DontDestroy && go.transform.m_Parent == null) Player.DestroyNow(go);
                 s_Active = scene;
-                Player.s_LevelLoadTime = Time.time;
             }
             Loaded.Add(name);
             Scene before = Player.SceneForNewObjects;

@@ -14,7 +14,6 @@ namespace UnityEngine.Rendering
 
     public enum ReflectionProbeUsage
     {
-        Off = 0,
         BlendProbes = 1
     }
 }

@@ -34,8 +34,7 @@ public class iTween : MonoBehaviour
         easeInOutExpo,
         easeInCirc,
         easeOutCirc,
-        easeInOutCirc,
-        linear
+        easeInOutCirc
     }
 
     /// <summary>

@@ -1,6 +1,6 @@
 // Stand-in for Unity's Android bridge (UnityEngine.AndroidJavaObject, AndroidJavaClass) and, in
 // AndroidJavaSide, for the Java code behind it: the UnityPlayer activity, com.rrsdk.RRClass and
-// com.dortetro.animaldoctor.SleepManager. Calls are answered from host settings and logged; the
+// the game's SleepManager class. Calls are answered from host settings and logged; the
 // Java side's messages to Unity (PopUpText, LVLResult, MessageBoxClick) are delivered by
 // GameObject.SendMessage at the start of the next frame, as UnitySendMessage would.
 using System;
@@ -69,7 +69,6 @@ namespace UnityEngine
         private const string UnityPlayerClass = "com.unity3d.player.UnityPlayer";
         private const string ActivityClass = "com.unity3d.player.UnityPlayerActivity";
         private const string RRClass = "com.rrsdk.RRClass";
-        private const string SleepManagerClass = "com.dortetro.animaldoctor.SleepManager";
         private const string NotLicensed = "561";
 
         /// <summary>Answer of the activity's HasPermission (storage permission).</summary>
@@ -158,7 +157,7 @@ namespace UnityEngine
                         Send("PopUpText", PermissionRequestAnswer);
                     return null;
                 case "SleepManager.init":
-                    return new AndroidJavaObject(SleepManagerClass);
+                    return new AndroidJavaObject(className);
                 case "SleepManager.isAdminActive":
                     return AdminActive;
                 case "SleepManager.RequestAdminPermission":

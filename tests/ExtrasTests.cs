@@ -183,6 +183,84 @@ public class ExtrasTests : HostTest
         Assert.False(beetle.IsInvoking("InvokeEatFood"));
     }
 
+    // J25 rules: the glass (ExtraWater) pours in the Water state, its level falling, goes back empty and is
+    // refilled at the clip's end; the tissue (ExtraTissue) wipes in the Tissue state, comes back and stays
+    // an extra; the candy (ExtraCandy) is bitten once, leaves both lists, and is refused the second time.
+    [Fact]
+    public void WaterPoursTissueWipesAndCandyIsGivenOnce()
+    {
+        Scenes.Office("Spider_Cold", false, p => p.GetComponent<Animator>().AddBehaviour("Water", new AnimalState_ExtraWater()));
+        ExtraWater water = Scenes.ExtraWater();
+        Scenes.Arrive();
+        Transform glassSlot = water.transform.parent, cut = water.transform.Find("CutPlane");
+        Transform low = water.transform.Find("lowerL"), up = water.transform.Find("upperL");
+        System.Func<float> level = () => (cut.position.y - low.position.y) / (up.position.y - low.position.y);
+
+        Scenes.Give(water);
+        Assert.True(Scenes.AnimalAnimator.GetBool("Water"));
+        Assert.False(Scenes.Animal.CompareToByebyeTool(ToolType.Water));
+        Scenes.AnimalAnimator.Play("Water");
+        Assert.True(water.GetComponent<WaterControl>().enabled);
+        Player.Run(0.55f);
+        Assert.Equal(0.5f, level(), 1);
+        Player.Run(0.38f);
+        Assert.Equal(0f, level(), 3);
+        Assert.False(water.GetComponent<WaterControl>().enabled);
+        Assert.Same(glassSlot, water.transform.parent);
+        Player.Run(0.1f);
+        Assert.Equal(1f, level(), 3);
+        Assert.True(Scenes.AnimalAnimator.GetBool("ExtraToolComplete"));
+        Assert.True(water.GetComponent<Collider>().enabled);
+
+        Scenes.Office("Mole_Wound", false, p =>
+        {
+            var wipe = new AnimalState_Tissue();
+            HostTest.Set(wipe, "m_BeforeHandBack", true);
+            HostTest.Set(wipe, "m_BackTime", 0.5f);
+            p.GetComponent<Animator>().AddBehaviour("Tissue", wipe);
+        });
+        ExtraTissue tissue = Scenes.ExtraTissue();
+        ExtraCandy candy = Scenes.ExtraCandy();
+        Scenes.Arrive();
+        Transform tissueSlot = tissue.transform.parent, candySlot = candy.transform.parent;
+        Animator hand = tissue.GetComponentInChildren<Animator>();
+
+        Scenes.Give(tissue);
+        Assert.True(Scenes.AnimalAnimator.GetBool("Tissue"));
+        Scenes.AnimalAnimator.Play("Tissue");
+        Assert.True(hand.GetBool("Action"));
+        Assert.Contains("PlaySound:apply/tissue", Scenes.Posted);
+        Player.Run(0.6f);
+        Assert.Equal("ReOut", hand.CurrentStateName);
+        Assert.Same(tissueSlot, tissue.transform.parent);
+        Assert.True(tissue.isActioning);
+        Player.Run(0.45f);
+        Assert.False(tissue.isActioning);
+        Assert.True(Scenes.AnimalAnimator.GetBool("ExtraToolComplete"));
+        Assert.True(Scenes.Animal.CompareToExtraTool(ToolType.Tissue));
+        Scenes.AnimalAnimator.Play("Disease_Idle");
+
+        Scenes.Give(candy);
+        Assert.True(Scenes.AnimalAnimator.GetBool("Candy"));
+        Assert.False(Scenes.Animal.CompareToExtraTool(ToolType.Candy));
+        Assert.False(Scenes.Animal.CompareToByebyeTool(ToolType.Candy));
+        Scenes.AnimalAnimator.Play("Candy");
+        Player.Run(0.7f);
+        Assert.Single(Scenes.Posted, "PlaySound:apply/candy");
+        Assert.True(candy.transform.Find("Model/Bitten").gameObject.activeSelf);
+        Player.Run(0.35f);
+        Assert.False(candy.isActioning);
+        Assert.True(candy.transform.Find("Model/Gone").gameObject.activeSelf);
+        Assert.True(candy.GetComponent<Collider>().enabled);
+        Scenes.AnimalAnimator.Play("Disease_Idle");
+
+        Scenes.Give(candy);
+        Player.Run(1f);
+        Assert.False(Scenes.AnimalAnimator.GetBool("Candy"));
+        Assert.Single(Scenes.Posted, "PlaySound:apply/candy");
+        Assert.Same(candySlot, candy.transform.parent);
+    }
+
     // J26: after the cure the tray's button opens the glasses drawer (camera zooms and turns, tools locked);
     // each pair sets the eye chart by its vision level, one pair worn at a time; the back button closes the
     // drawer and, the farewell list done, the goodbye comes.
@@ -271,6 +349,37 @@ public class ExtrasTests : HostTest
         Scenes.AnimalAnimator.Play("WardrobeHappy");
         Scenes.AnimalAnimator.Play("HappyIdle");
         Assert.False(Scenes.AnimalAnimator.GetBool("ExtraToolComplete"));
+    }
+
+    // J26: after the cold spider's cure (its farewell list holds clothes) the tray's button opens the wardrobe
+    // (its door sounds, not the drawer's); the back button closes it.
+    [Fact]
+    public void ClothesButtonAfterTheColdCureOpensTheWardrobe()
+    {
+        Scenes.Office("Spider_Cold", false, Scenes.Cold);
+        Medicine medicine = Scenes.Medicine();
+        NoseSpray spray = Scenes.NoseSpray();
+        Scenes.Wardrobe();
+        Button back = Scenes.WardrobeTask();
+        Scenes.Arrive();
+        Scenes.CureCold(medicine, spray);
+        Assert.Equal(ToolSelector.ButtonType.Clothes, ToolSelector.Instance.ExtraButton);
+        Animator wardrobe = GameObject.Find("Office/D21_Wardrobe").GetComponent<Animator>();
+
+        Scenes.Tap(Scenes.ScreenOf(Scenes.TrayButton.transform.position));
+
+        Assert.True(wardrobe.GetBool("Open"));
+        Assert.True(AnimalManager.Instance.InWardrobe);
+        Assert.True(Scenes.AnimalAnimator.GetBool("WardrobeIdle"));
+        Assert.Contains("PlaySound:waredrobe/open", Scenes.Posted);
+        Assert.DoesNotContain("PlaySound:waredrobe/drawerOpen", Scenes.Posted);
+
+        back.onClick.Invoke();
+
+        Assert.False(wardrobe.GetBool("Open"));
+        Assert.False(AnimalManager.Instance.InWardrobe);
+        Assert.Contains("PlaySound:waredrobe/close", Scenes.Posted);
+        Assert.DoesNotContain("PlaySound:waredrobe/drawerClose", Scenes.Posted);
     }
 
     // J26: a vertical drag on the wardrobe's scroll area moves the board under the finger; past its limit

@@ -672,20 +672,22 @@ public static partial class Scenes
     /// once drunk from.</summary>
     public static Water Water()
     {
-        return AddTool<Water>("Water", w =>
+        return AddTool<Water>("Water", Glass);
+    }
+
+    static void Glass(TreatTool w)
+    {
+        var water = w.gameObject.AddComponent<WaterControl>();
+        HostTest.Set(water, "cutPlane", HostTest.Make("CutPlane", w.transform).AddComponent<Slicer>().transform);
+        foreach (string m in new[] { "cutModel", "lowerL", "lowerR", "upperL", "upperR" })
         {
-            var water = w.gameObject.AddComponent<WaterControl>();
-            HostTest.Set(water, "cutPlane", HostTest.Make("CutPlane", w.transform).AddComponent<Slicer>().transform);
-            foreach (string m in new[] { "cutModel", "lowerL", "lowerR", "upperL", "upperR" })
-            {
-                GameObject marker = HostTest.Make(m, w.transform, new Vector3(m.EndsWith("L") ? -0.1f : 0.1f, m.StartsWith("upper") ? 1 : 0, 0));
-                marker.AddComponent<MeshRenderer>();
-                HostTest.Set(water, m, marker.transform);
-            }
-            var bind = w.gameObject.AddComponent<BindMesh>();
-            HostTest.Set(bind, "bind", GameObject.Find("head_for_unity").transform);
-            bind.working = false;
-        });
+            GameObject marker = HostTest.Make(m, w.transform, new Vector3(m.EndsWith("L") ? -0.1f : 0.1f, m.StartsWith("upper") ? 1 : 0, 0));
+            marker.AddComponent<MeshRenderer>();
+            HostTest.Set(water, m, marker.transform);
+        }
+        var bind = w.gameObject.AddComponent<BindMesh>();
+        HostTest.Set(bind, "bind", GameObject.Find("head_for_unity").transform);
+        bind.working = false;
     }
 
     /// <summary>The cool pack, its press animator and effects: the "Frost" animator, the "Wrapper" that goes,
@@ -981,6 +983,24 @@ public static partial class Scenes
         });
     }
 
+    /// <summary>The farewell glass (ExtraWater): the water glass's parts (Scenes.Water).</summary>
+    public static ExtraWater ExtraWater()
+    {
+        return AddTool<ExtraWater>("ExtraWater", Glass);
+    }
+
+    /// <summary>The tissue: "D12_Tissue" (its animator) holding "D12_Tissue_Box", which stays in the slot.</summary>
+    public static ExtraTissue ExtraTissue()
+    {
+        return AddTool<ExtraTissue>("ExtraTissue", t => HostTest.Make("D12_Tissue_Box", HostTest.Make("D12_Tissue", t.transform).AddComponent<Animator>().transform));
+    }
+
+    /// <summary>The candy, its stages Whole, Bitten, Gone.</summary>
+    public static ExtraCandy ExtraCandy()
+    {
+        return AddTool<ExtraCandy>("ExtraCandy", c => Stages(c, "Whole", "Bitten", "Gone"));
+    }
+
     public static void Give(Component tool)
     {
         Pick(tool);
@@ -1038,6 +1058,39 @@ public static partial class Scenes
         Finish(AnimalAnimator, "HappyIdle");
     }
 
+    /// <summary>Cures a Cold patient (Scenes.Cold, Medicine fed three times, NoseSpray pushed three times), then the last reaction.</summary>
+    public static void CureCold(Medicine medicine, NoseSpray spray)
+    {
+        Pick(medicine);
+        DragTo(Over("Mouth"));
+        Player.Run(0.1f);
+        AnimalAnimator.Play("Medicine");
+        for (int feed = 2; feed <= 3; feed++)
+        {
+            Finish(AnimalAnimator, "MedicineRepeat");
+            Player.Step();
+            Finish(AnimalAnimator, "Medicine");
+        }
+        Player.Run(1.05f);
+        Release();
+        AnimalAnimator.Play("Reaction1");
+        Finish(AnimalAnimator, "Disease_Idle");
+        Give(spray);
+        AnimalAnimator.Play("EnterNoseSpray");
+        Player.Step();
+        for (int push = 1; push <= 3; push++)
+        {
+            Pick(spray);
+            Release();
+            AnimalAnimator.ResetTrigger("NoseSpray");
+            AnimalAnimator.Play("NoseSpray");
+            if (push < 3) Finish(AnimalAnimator, "EnterNoseSpray");
+        }
+        Player.Run(1f);
+        AnimalAnimator.Play("Reaction2");
+        Finish(AnimalAnimator, "HappyIdle");
+    }
+
     // ---- wardrobe and glasses ----
 
     /// <summary>WardrobeTask and its back button (UIButton sprite "Done").</summary>
@@ -1088,7 +1141,7 @@ public static partial class Scenes
         return pairs;
     }
 
-    /// <summary>"Office/D21_Wardrobe": scroll area "WardrobeSelector" (limits y 0.5..1.5, step 0.1) and boards
+    /// <summary>"Office/D21_Wardrobe" (the tray's m_Wardrobe animator): scroll area "WardrobeSelector" (limits y 0.5..1.5, step 0.1) and boards
     /// Board0..2 at y 1 with two hats, a scarf, a sock (returned in that order).</summary>
     public static WardrobeTool[] Wardrobe()
     {
@@ -1096,6 +1149,7 @@ public static partial class Scenes
         Player.Build(() =>
         {
             GameObject wardrobe = HostTest.Make("D21_Wardrobe", GameObject.Find("Office").transform, new Vector3(2, 1, -5));
+            HostTest.Set(ToolSelector.Instance, "m_Wardrobe", wardrobe.AddComponent<Animator>());
             GameObject area = Box("WardrobeSelector", wardrobe.transform, new Vector3(0, 0, 0.3f));
             area.GetComponent<BoxCollider>().size = new Vector3(2.4f, 3, 0.1f);
             var limits = area.AddComponent<WardrobeSelector>();

@@ -60,7 +60,7 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.m_Scene = Scene.DontDestroy;
         }
 
-        public static Object Instantiate(Object original) { return Player.Clone(original, null, null, null); }
+        public static Object Instantiate(Object original) { return Player.Clone(original); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }

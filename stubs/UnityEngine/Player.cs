@@ -323,13 +323,13 @@ namespace UnityEngine
         }
 
         // ---- Instantiate ----
-        internal static Object Clone(Object original, Transform parent, Vector3? position, Quaternion? rotation)
+        internal static Object Clone(Object original)
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
             GameObject copy = null;
             Scene before = SceneForNewObjects;
-            SceneForNewObjects = parent != null ? parent.gameObject.m_Scene : SceneManager.GetActiveScene();
+            SceneForNewObjects = SceneManager.GetActiveScene();
             try { Build(() =>
             {
                 copy = CopyHierarchy(source, map);
@@ -337,9 +337,6 @@ namespace UnityEngine
                 copy.transform.localPosition = source.transform.localPosition;
                 copy.transform.localRotation = source.transform.localRotation;
                 copy.transform.localScale = source.transform.localScale;
-                if (parent != null) copy.transform.SetParent(parent, false);
-                if (position.HasValue) copy.transform.position = position.Value;
-                if (rotation.HasValue) copy.transform.rotation = rotation.Value;
                 copy.name = source.name + "(Clone)";
                 foreach (var pair in map) if (pair.Value is Component c) c.AfterClone();
             }); }

@@ -78,9 +78,9 @@ namespace UnityEngine
         {
             Transform t = transform;
             Vector3 d = position - t.position;
-            float x = Collider.Dot(d, t.right);
-            float y = Collider.Dot(d, t.up);
-            float z = Collider.Dot(d, t.forward);
+            float x = Vector3.Dot(d, t.right);
+            float y = Vector3.Dot(d, t.up);
+            float z = Vector3.Dot(d, t.forward);
             float sx, sy;
             ViewScale(out sx, out sy);
             return new Vector3(

@@ -35,17 +35,6 @@ namespace UnityEngine
             min = transform.position;
             max = min;
         }
-
-        internal static float Dot(Vector3 a, Vector3 b)
-        {
-            return a.x * b.x + a.y * b.y + a.z * b.z;
-        }
-
-        internal static Vector3 Normalize(Vector3 v)
-        {
-            float m = v.magnitude;
-            return m > 0f ? v * (1f / m) : Vector3.zero;
-        }
     }
 
     public class BoxCollider : Collider
@@ -116,7 +105,7 @@ namespace UnityEngine
             float[] sa = { scale.x, scale.y, scale.z };
             float[] n = { 0f, 0f, 0f };
             n[axis] = sa[axis] < 0f ? -side : side;
-            normal = Normalize(t.TransformDirection(new Vector3(n[0], n[1], n[2])));
+            normal = t.TransformDirection(new Vector3(n[0], n[1], n[2])).normalized;
             return true;
         }
 
@@ -170,8 +159,8 @@ namespace UnityEngine
             float r;
             WorldSphere(out c, out r);
             Vector3 oc = ray.origin - c;
-            float b = Dot(oc, ray.direction);
-            float cc = Dot(oc, oc) - r * r;
+            float b = Vector3.Dot(oc, ray.direction);
+            float cc = Vector3.Dot(oc, oc) - r * r;
             if (cc <= 0f)
                 return false;
             float disc = b * b - cc;
@@ -181,7 +170,7 @@ namespace UnityEngine
             if (t <= 0f)
                 return false;
             distance = t;
-            normal = Normalize(ray.GetPoint(t) - c);
+            normal = (ray.GetPoint(t) - c).normalized;
             return true;
         }
 
@@ -204,7 +193,7 @@ namespace UnityEngine
         public Ray(Vector3 origin, Vector3 direction)
         {
             m_Origin = origin;
-            m_Direction = Collider.Normalize(direction);
+            m_Direction = direction.normalized;
         }
 
         public Vector3 origin
@@ -216,7 +205,7 @@ namespace UnityEngine
         public Vector3 direction
         {
             get { return m_Direction; }
-            set { m_Direction = Collider.Normalize(value); }
+            set { m_Direction = value.normalized; }
         }
 
         public Vector3 GetPoint(float distance)
@@ -253,21 +242,21 @@ namespace UnityEngine
 
         public Plane(Vector3 inNormal, Vector3 inPoint)
         {
-            m_Normal = Collider.Normalize(inNormal);
-            m_Distance = -Collider.Dot(m_Normal, inPoint);
+            m_Normal = inNormal.normalized;
+            m_Distance = -Vector3.Dot(m_Normal, inPoint);
         }
 
         public void SetNormalAndPosition(Vector3 inNormal, Vector3 inPoint)
         {
-            m_Normal = Collider.Normalize(inNormal);
-            m_Distance = -Collider.Dot(m_Normal, inPoint);
+            m_Normal = inNormal.normalized;
+            m_Distance = -Vector3.Dot(m_Normal, inPoint);
         }
 
         // enter is the distance along the ray to the plane; false when parallel or behind the origin.
         public bool Raycast(Ray ray, out float enter)
         {
-            float vdot = Collider.Dot(ray.direction, m_Normal);
-            float ndot = -Collider.Dot(ray.origin, m_Normal) - m_Distance;
+            float vdot = Vector3.Dot(ray.direction, m_Normal);
+            float ndot = -Vector3.Dot(ray.origin, m_Normal) - m_Distance;
             if (Mathf.Abs(vdot) < 1e-6f)
             {
                 enter = 0f;

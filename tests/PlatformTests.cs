@@ -90,8 +90,9 @@ public class PlatformTests : HostTest
 
     // J03
     [Fact]
-    public void WithPermissionTheLoadingPanelShowsItsBarLaterAndDeviceAdminIsAskedOnce()
+    public void WithPermissionTheLoadingPanelShowsItsBarLaterLoadsTheMenuAndDeviceAdminIsAskedOnce()
     {
+        Scenes.Menu();
         AndroidSDK sdk = LoadStartScene();
         Player.Step();
         Assert.True(sdk.gameloading.activeSelf);
@@ -100,6 +101,11 @@ public class PlatformTests : HostTest
         Player.Run(0.5f);
         Assert.True(sdk.gameloadingbar.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("BindAdmin"));
+        Player.Run(2f);
+        Assert.NotNull(GameObject.Find("IntroMenuMgr").GetComponent<IntroMenuMgr>());
+        Assert.Equal("IntroMenu", SceneManager.Loaded[SceneManager.Loaded.Count - 1]);
+        Assert.Equal(new[] { 561 }, AndroidJavaSide.MessageBoxes);
+        Assert.False(Application.HasQuit);
         LoadStartScene();
         Assert.Equal(1, Count("SleepManager.RequestAdminPermission"));
     }

@@ -28,6 +28,7 @@ public static partial class Scenes
         GameObject go = HostTest.Make("AndroidSDK");
         AndroidSDK sdk = go.AddComponent<AndroidSDK>();
         sdk.gameloading = HostTest.Make("Loading", go.transform);
+        sdk.gameloading.AddComponent<GameLoading>();
         sdk.gameloadingbar = HostTest.Make("LoadingBar", go.transform);
         sdk.gameUI = HostTest.Make("PermissionUI", go.transform);
         sdk.gameBt = HostTest.Make("Retry", sdk.gameUI.transform);

@@ -306,7 +306,8 @@ namespace UnityEngine
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         /// <summary>Host setting: the device's language.</summary>
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
-        public static string persistentDataPath { get; set; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "unity-persistent");
+        /// <summary>Host setting: the app's data folder; by default one that the player creates at start, as Unity does.</summary>
+        public static string persistentDataPath { get; set; } = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "unity-persistent")).FullName;
         public static string dataPath { get; set; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "unity-data");
         public static int targetFrameRate { get; set; } = -1;
         /// <summary>Host view: true once the game called Quit.</summary>

@@ -15,7 +15,6 @@ public class MenuTests : HostTest
     {
         // The game's statics outlive Player.Reset.
         IntroMenuMgr.PlayIntro = true;
-        GameLoading.levelName = GameUtility.IntroMenu;
         GameLoading.cangoback = false;
         GameLoading.EventLoading = null;
         UI_Dark_Obj.fadeout = false;

@@ -22,7 +22,6 @@ public class WaitingRoomTests : HostTest
         UI_Dark_Obj.fadeout = false;
         UI_Dark_Obj.EventOnLight = null;
         UI_Dark_Obj.EventOnDrak = null;
-        GameLoading.levelName = GameUtility.IntroMenu;
         Scenes.WaitingRoomGame();
     }
 

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's core (UnityEngine.Object, GameObject, Component, Behaviour, MonoBehaviour,
-// Transform, coroutines, Time, Application, Debug, PlayerPrefs, Resources, attributes) and for the Unity
-// player that runs it (Player: frames, lifecycle, Invoke, coroutines, destroys, scene loads).
+// Transform, coroutines, Time, Application, Debug, PlayerPrefs, Resources, attributes); the Unity player
+// that runs it (frames, lifecycle, Invoke, destroys, scene loads) is in Player.cs.
 // No rendering and no sound: it keeps the state the game reads and writes and calls the game's scripts
 // in Unity's order.
 using System;

@@ -190,6 +190,7 @@ public class AndroidSDK : MonoBehaviour
             if (www.error != null)
             {
                 print("wwww error " + www.error);
+                gameUI.SetActive(true);
             }
             else
             {

@@ -133,11 +133,11 @@ public class AnimalLookAt : MonoBehaviour
         float length;
 
         //Whether to update the tap plane
-        if (m_UpdatePlane)
+        if (m_UpdatePlane && m_ControlHead)
         {
             // Moves the tap plane in depth by however far the first head bone has moved from its
-            // start, so taps stay level with the head as the animal moves. Needs Init to have run
-            // and m_Head to hold at least one bone.
+            // start, so taps stay level with the head as the animal moves. Needs Init to have run;
+            // without head control there is no head bone, and the plane stays where it is.
             Vector3 pos = m_EyeTargetStartPos;
             pos.z = m_Head[0].transform.position.z - m_HeadStartPos.z + pos.z;
 
@@ -177,7 +177,7 @@ public class AnimalLookAt : MonoBehaviour
         hash.Add("name", "NotLookAt");
         hash.Add("position", m_EyeTargetStartPos);
         hash.Add("time", time);
-        hash.Add("easyType", iTween.EaseType.easeInExpo);
+        hash.Add("easetype", iTween.EaseType.easeInExpo);
         // Each tween step calls ResetLookAtUpdate on this object, which eases the bones back
         // toward their rest rotation.
         hash.Add("onupdate", "ResetLookAtUpdate");
@@ -306,13 +306,15 @@ public class AnimalLookAt : MonoBehaviour
             // own offsets of the same point.
             m_EyeTarget.position = Vector3.Lerp(m_EyeTarget.position, tar, eyeFlowSpeed);
 
-            // The eye dictionary entries exist only if Init found the eye bones; without them this
-            // lookup throws.
-            for (int i = 0, max = m_LookAtTable[m_LeftEyeTarget].Length; i < max; i++)
-                iTween.LookUpdate(m_LookAtTable[m_LeftEyeTarget][i].gameObject, m_LeftEyeTarget.position, m_EyeLookTargetTime);
+            // The eye dictionary entries exist only for the eyes whose bones Init found; an eye
+            // without them is left out.
+            if (m_LookAtTable.ContainsKey(m_LeftEyeTarget))
+                for (int i = 0, max = m_LookAtTable[m_LeftEyeTarget].Length; i < max; i++)
+                    iTween.LookUpdate(m_LookAtTable[m_LeftEyeTarget][i].gameObject, m_LeftEyeTarget.position, m_EyeLookTargetTime);
 
-            for (int i = 0, max = m_LookAtTable[m_RightEyeTarget].Length; i < max; i++)
-                iTween.LookUpdate(m_LookAtTable[m_RightEyeTarget][i].gameObject, m_RightEyeTarget.position, m_EyeLookTargetTime);
+            if (m_LookAtTable.ContainsKey(m_RightEyeTarget))
+                for (int i = 0, max = m_LookAtTable[m_RightEyeTarget].Length; i < max; i++)
+                    iTween.LookUpdate(m_LookAtTable[m_RightEyeTarget][i].gameObject, m_RightEyeTarget.position, m_EyeLookTargetTime);
         }
     }
 

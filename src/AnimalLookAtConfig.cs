@@ -103,9 +103,9 @@ public class AnimalLookAtConfig : MonoBehaviour
     //Restore the default configuration after the tool is released
     private void OnTouchUpTool(TreatTool tool)
     {
-        // Tools without an entry leave the settings untouched on release. The happy state is
-        // checked again here, so if it changed during the drag the override may not be reset.
-        if (CheckHaveConfig(tool.type) == -1) return;
+        // Tools without an entry leave the settings untouched on release. Any entry for the tool
+        // counts, as the happy state may have changed during the drag.
+        if (!System.Array.Exists(m_Config, config => config.m_Type == tool.type)) return;
 
         ResetAnimalLookConfig();
     }

@@ -5,7 +5,7 @@ public class BubbleState_Close : StateMachineBehaviour {
     bool isAction;
 
    /// <summary>
-   /// Calls the movie finish handler each frame once the base layer passes 99% of its clip.
+   /// Calls the movie finish handler once, when the base layer passes 99% of its clip.
    /// </summary>
    override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
@@ -13,6 +13,7 @@ public class BubbleState_Close : StateMachineBehaviour {
         {
             if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime > 0.99f)
             {
+                isAction = true;
                 PlayMovie bubble = FindObjectOfType<PlayMovie>();
                 if (bubble != null)
                 {

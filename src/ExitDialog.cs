@@ -32,8 +32,8 @@ public class ExitDialog : MonoBehaviour
     }
     void OnEnable()
     {
-        // With no animals left nothing is subscribed here; the count is checked again on disable
-        // so add and remove stay paired.
+        // With no animals left nothing is subscribed here; disable always removes the handler, as
+        // the count may have changed in between.
         if (ManagerWaitingRoom.CurrentAnimalNum != 0)
         {
             UI_Dark_Obj.EventOnLight += BackTrigger2D;
@@ -41,10 +41,7 @@ public class ExitDialog : MonoBehaviour
     }
     void OnDisable()
     {
-        if (ManagerWaitingRoom.CurrentAnimalNum != 0)
-        {
-            UI_Dark_Obj.EventOnLight -= BackTrigger2D;
-        }
+        UI_Dark_Obj.EventOnLight -= BackTrigger2D;
     }
     void Update()
     {

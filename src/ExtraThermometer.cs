@@ -120,19 +120,16 @@ public class ExtraThermometer : ExtraTool
     protected override void TouchStart(HedgehogTeam.EasyTouch.Gesture gesture)
     {
         base.TouchStart(gesture);
-        AutoRelease(gesture);
     }
 
     protected override void TouchDown(HedgehogTeam.EasyTouch.Gesture gesture)
     {
         base.TouchDown(gesture);
-        AutoRelease(gesture);
     }
 
     protected override void TouchUp(HedgehogTeam.EasyTouch.Gesture gesture)
     {
         base.TouchUp(gesture);
-        AutoRelease(gesture);
     }
 
 }

@@ -50,7 +50,8 @@ public class ExtraWater : ExtraTool
     public override void ResetTool(bool backOrigin = true)
     {
         base.ResetTool();
-        // Refills the glass for the next use.
+        // Closes the flow, also when a pour is cut short, and refills the glass for the next use.
+        m_Water.Close();
         m_Water.SetWaterHeight(1);
         GetComponent<Collider>().enabled = true;
     }
@@ -112,18 +113,15 @@ public class ExtraWater : ExtraTool
     protected override void TouchStart(HedgehogTeam.EasyTouch.Gesture gesture)
     {
         base.TouchStart(gesture);
-        AutoRelease(gesture);
     }
 
     protected override void TouchDown(HedgehogTeam.EasyTouch.Gesture gesture)
     {
         base.TouchDown(gesture);
-        AutoRelease(gesture);
     }
 
     protected override void TouchUp(HedgehogTeam.EasyTouch.Gesture gesture)
     {
         base.TouchUp(gesture);
-        AutoRelease(gesture);
     }
 }

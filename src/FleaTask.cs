@@ -13,6 +13,8 @@ public class FleaTask : MonoBehaviour
         if (AnimalBase.Instance.CompleteTreatTool())
         {
             AnimalStateMachineAudio.Instance.Stop(1);
+            if (!string.IsNullOrEmpty(m_FleaAudioEvent))
+                FabricAudio.Instance.Stop(m_FleaAudioEvent);
             DestroyImmediate(gameObject);
         }
     }

@@ -82,12 +82,12 @@ public class MeshAnimationGo : MonoBehaviour
             SetActive(meshsGo[i], false);
         }
 
-        // Below 1 the last mesh is hidden and the one before it is shown, so the final mesh
+        // Below 1 the last mesh is hidden and the one before it, if any, is shown, so the final mesh
         // appears only at exactly 1.
         if (per.CompareTo(1f) != 0 && m_MeshIndex == m_MeshLength - 1)
         {
             SetActive(meshsGo[m_MeshLength - 1], false);
-            if (hideOldMesh)
+            if (hideOldMesh && m_MeshIndex > 0)
             {
                 SetActive(meshsGo[m_MeshIndex - 1], true);
             }

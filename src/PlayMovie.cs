@@ -81,4 +81,9 @@ public class PlayMovie : MonoBehaviour
         m_movieTexture = GetComponent<MMT.MobileMovieTexture>();
         m_movieTexture.onFinished += OnFinished;
     }
+
+    void OnDisable()
+    {
+        m_movieTexture.onFinished -= OnFinished;
+    }
 }

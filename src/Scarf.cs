@@ -91,24 +91,16 @@ public class Scarf : WardrobeTool
     protected override void TouchStart(Gesture gesture)
     {
         base.TouchStart(gesture);
-
-        AutoRelease(gesture);
-
     }
 
     protected override void TouchDown(Gesture gesture)
     {
         base.TouchDown(gesture);
-
-        AutoRelease(gesture);
-
     }
 
     protected override void TouchUp(Gesture gesture)
     {
         base.TouchUp(gesture);
-
-        AutoRelease(gesture);
     }
 
     #endregion

@@ -21,8 +21,7 @@ public class SelectScene : MonoBehaviour
     /// </summary>
     void On_TouchStart(Gesture gesture)
     {
-        if (gesture.pickedObject != null)
-            bhit = true;
+        bhit = gesture.pickedObject != null;
     }
     void On_TouchUp(Gesture gesture)
     {

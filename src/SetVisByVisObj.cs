@@ -18,9 +18,9 @@ public class SetVisByVisObj : MonoBehaviour {
 		if (target != null) return;
 		
 		target = GameObject.Find(gameObject.name.Replace("_VIS", string.Empty));
-		if (!target)	
+		if (!target || target == gameObject)	
 			target = GameObject.Find(gameObject.name.Replace("_Vis", string.Empty));
-		if (!target)	
+		if (!target || target == gameObject)	
 			target = GameObject.Find(gameObject.name.Replace("_vis", string.Empty));
 		
 		if (target != null) {

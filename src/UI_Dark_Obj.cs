@@ -70,7 +70,7 @@ public class UI_Dark_Obj : MonoBehaviour
         darkTime = 1;
         darkAdd = 1.0f / darkTime;
         fadeDarkBright = true;
-        FadeDark();
+        FadeDark(darkTime);
     }
     /**
      * interchange dark and bright
@@ -83,7 +83,7 @@ public class UI_Dark_Obj : MonoBehaviour
         darkAdd = 1.0f / darkTime;
         // When bright is reached, Update goes straight into FadeDark.
         fadeBrightDark = true;
-        FadeBright();
+        FadeBright(brightTime);
     }
     /**
      * set the pos and rot 
@@ -172,7 +172,7 @@ public class UI_Dark_Obj : MonoBehaviour
                 if (fadeBrightDark)
                 {
                     fadeBrightDark = false;
-                    FadeDark();
+                    FadeDark(darkTime);
                 }
             }
         }
@@ -191,7 +191,7 @@ public class UI_Dark_Obj : MonoBehaviour
                     if (fadeDarkBright)
                     {
                         fadeDarkBright = false;
-                        FadeBright();
+                        FadeBright(brightTime);
                     }
                 }
             }

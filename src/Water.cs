@@ -35,6 +35,7 @@ public class Water : DragDropTool
     protected override void OnTool(HedgehogTeam.EasyTouch.Gesture gesture)
     {
         base.OnTool(gesture);
+        isReturn = false;
         GetComponent<Collider>().enabled = false;
     }
 

@@ -110,6 +110,7 @@ public class WebPromoSDK : MonoBehaviour
             
             byte[] by = new byte[f1.Length];
             f1.Read(by, 0, (int)f1.Length);
+            f1.Close();
 
             mt.LoadImage(by);
 
@@ -191,6 +192,7 @@ public class WebPromoSDK : MonoBehaviour
 
             byte[] by = new byte[f1.Length];
             f1.Read(by, 0, (int)f1.Length);
+            f1.Close();
 
             mt.LoadImage(by);
 

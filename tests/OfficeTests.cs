@@ -9,13 +9,17 @@ using Xunit;
 
 public class OfficeTests : HostTest
 {
-    // J18: the patient arrives; the show's exit opens the bubble; the movie's end brings the tray down.
+    // J18: the patient arrives; the show's exit opens the bubble; the movie's end brings the tray down; parts follow their "_vis" drivers.
     [Fact]
     public void PatientArrivesWatchesTheBubbleMovieAndTheTrayComesDown()
     {
         EatNoseSpray.Count = 2;
         TreatTool.TouchTable["Left0TouchUp"] = null;
-        Scenes.Office("Bunny_Wound");
+        Scenes.Office("Bunny_Wound", patient: p =>
+        {
+            HostTest.Make("Tears", p.transform);
+            HostTest.Make("Tears_vis", p.transform, Vector3.up).AddComponent<SetVisByVisObj>();
+        });
         Assert.Equal(0, EatNoseSpray.Count);
         Assert.Empty(TreatTool.TouchTable);
         Cotton cotton = Scenes.Cotton();
@@ -44,6 +48,16 @@ public class OfficeTests : HostTest
         Assert.Equal(new Vector3(0, 1, -10), Camera.main.transform.position);
         Assert.True(GameObject.Find("Canvas_Office/StatusIndicator").GetComponent<Animator>().GetBool("Action"));
         Assert.True(GameObject.Find("Canvas_Office/Btn_BackToWaitingRoom").activeSelf);
+
+        // A part shows while its "_vis" driver is above 0.5.
+        Transform tears = Scenes.Animal.transform.Find("Tears"), driver = Scenes.Animal.transform.Find("Tears_vis");
+        driver.localPosition = Vector3.zero;
+        Player.Step();
+        Assert.False(tears.gameObject.activeSelf);
+        Assert.True(driver.gameObject.activeSelf);
+        driver.localPosition = Vector3.up;
+        Player.Step();
+        Assert.True(tears.gameObject.activeSelf);
     }
 
     // J18: every animal-disease pair gives its treatment (in order), extra and farewell tools, status bar and bubble.
@@ -161,6 +175,21 @@ public class OfficeTests : HostTest
         Assert.False(cotton.isUse);
         Assert.Null(TreatTool.CurrentTool);
         Assert.Equal(AnimalState.Idel, Scenes.Animal.state);
+
+        // A patient with one eyeball group and no head bone, its tap plane set to follow the head: the eye still looks.
+        Player.Reset();
+        Scenes.Office("Bunny_Wound", patient: p =>
+        {
+            UnityEngine.Object.DestroyImmediate(p.transform.Find("R_eyeball_grp").gameObject);
+            UnityEngine.Object.DestroyImmediate(p.transform.Find("head_for_unity").gameObject);
+            HostTest.Set(p.GetComponent<AnimalLookAt>(), "m_UpdatePlane", true);
+        });
+        cotton = Scenes.Cotton();
+        Scenes.Arrive();
+        Scenes.Pick(cotton);
+        Scenes.DragTo(Scenes.OverAnimal + new Vector2(0, 300));
+        Assert.Same(cotton, TreatTool.CurrentTool);
+        Assert.NotEqual(Quaternion.identity, GameObject.Find("L_eyeball").transform.rotation);
     }
 
     // J19: a wrong tool dropped on the animal is refused; held 0.5 s the animal denies it; no pick while picking is banned.

@@ -835,7 +835,7 @@ public static partial class Scenes
     }
 
     /// <summary>The bandage wound in three swipes: the patient's "CureBandage" (hidden until the first swipe)
-    /// whose animator plays its "Wrap" clip slice by slice; the tool's stage meshes.</summary>
+    /// whose animator plays its "Wrap" clip slice by slice; the tool's stage meshes and a one-stage knot.</summary>
     public static Bandage WrapBandage()
     {
         return AddTool<Bandage>("Bandage", b =>
@@ -847,6 +847,7 @@ public static partial class Scenes
             HostTest.Set(b, "actionAnimator", wrap);
             HostTest.Set(b, "actionTime", 3);
             Stages(b, "Roll", "Half", "Empty");
+            Stages(HostTest.Make("Knot", b.transform).transform, "Tied");
         });
     }
 

@@ -333,7 +333,7 @@ public class TreatmentTests : HostTest, IDisposable
     }
 
     // J21: each bandage swipe lets the wrap clip play one third further and stops it there; the third
-    // swipe lets it play out, which completes the bandage. BandageMeshAnim instead steps its meshes and
+    // swipe lets it play out, which completes the bandage; its one-stage knot shows only then. BandageMeshAnim instead steps its meshes and
     // completes on its last swipe.
     [Fact]
     public void BandageSwipesUnlockTheWrapClipOrStepTheMeshes()
@@ -351,11 +351,14 @@ public class TreatmentTests : HostTest, IDisposable
         Player.Run(1f);
         Assert.Equal(1 / 3f, wrap.GetCurrentAnimatorStateInfo(0).normalizedTime, 1);
         Assert.Equal(0f, wrap.speed);
+        Assert.True(Shown(bandage, "Model/Half"));
+        Assert.False(Shown(bandage, "Knot/Tied"));
         Scenes.Swipe(2, -300);
         Scenes.Release();
         Assert.DoesNotContain(bandage, m_Completed);
         Player.Run(1f);
         AssertCompleted(bandage, 1, 0);
+        Assert.True(Shown(bandage, "Knot/Tied"));
 
         Player.Reset();
         m_Completed.Clear();

@@ -116,20 +116,4 @@ public class ExtraThermometer : ExtraTool
     {
         CheckActionComplete();
     }
-
-    protected override void TouchStart(HedgehogTeam.EasyTouch.Gesture gesture)
-    {
-        base.TouchStart(gesture);
-    }
-
-    protected override void TouchDown(HedgehogTeam.EasyTouch.Gesture gesture)
-    {
-        base.TouchDown(gesture);
-    }
-
-    protected override void TouchUp(HedgehogTeam.EasyTouch.Gesture gesture)
-    {
-        base.TouchUp(gesture);
-    }
-
 }

@@ -109,19 +109,4 @@ public class ExtraWater : ExtraTool
         // Starts closed so no water shows before the first pour.
         m_Water.Close();
     }
-
-    protected override void TouchStart(HedgehogTeam.EasyTouch.Gesture gesture)
-    {
-        base.TouchStart(gesture);
-    }
-
-    protected override void TouchDown(HedgehogTeam.EasyTouch.Gesture gesture)
-    {
-        base.TouchDown(gesture);
-    }
-
-    protected override void TouchUp(HedgehogTeam.EasyTouch.Gesture gesture)
-    {
-        base.TouchUp(gesture);
-    }
 }

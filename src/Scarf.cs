@@ -85,23 +85,4 @@ public class Scarf : WardrobeTool
 		if ( !isWear )
 		_collider.enabled = _transform.position.y >= 0.5121265f;
     }
-
-    #region Touch Processing
-
-    protected override void TouchStart(Gesture gesture)
-    {
-        base.TouchStart(gesture);
-    }
-
-    protected override void TouchDown(Gesture gesture)
-    {
-        base.TouchDown(gesture);
-    }
-
-    protected override void TouchUp(Gesture gesture)
-    {
-        base.TouchUp(gesture);
-    }
-
-    #endregion
 }

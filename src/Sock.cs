@@ -70,21 +70,4 @@ public class Sock : WardrobeTool
 		if ( !isWear )
 		m_Collider.enabled = m_Transform.position.y >= 0.4483738f;
     }
-
-    #region Touch Processing
-    protected override void TouchStart (Gesture gesture)
-    {
-        base.TouchStart(gesture);
-    }
-
-    protected override void TouchDown (Gesture gesture)
-    {
-        base.TouchDown (gesture);
-    }
-
-    protected override void TouchUp (Gesture gesture)
-    {
-        base.TouchUp(gesture);
-    }
-    #endregion
 }

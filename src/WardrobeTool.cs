@@ -100,23 +100,4 @@ public class WardrobeTool : ExtraTool
         CheckActionComplete();
         OutSideTool();
     }
-
-    #region Touch Processing
-
-    protected override void TouchStart(Gesture gesture)
-    {
-        base.TouchStart(gesture);
-    }
-
-    protected override void TouchDown(Gesture gesture)
-    {
-        base.TouchDown(gesture);
-    }
-
-    protected override void TouchUp(Gesture gesture)
-    {
-        base.TouchUp(gesture);
-    }
-
-    #endregion
 }

@@ -69,9 +69,9 @@ public class AndroidSDK : MonoBehaviour
             AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject mActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 
-            using (AndroidJavaClass themeMgr = new AndroidJavaClass("com.dortetro.animaldoctor.SleepManager"))
+            using (AndroidJavaClass sleepMgrClass = new AndroidJavaClass("com.dortetro.animaldoctor.SleepManager"))
             {
-                AndroidJavaObject mgr = themeMgr.CallStatic<AndroidJavaObject>("init", mActivity);
+                AndroidJavaObject mgr = sleepMgrClass.CallStatic<AndroidJavaObject>("init", mActivity);
 
                 bool adminActive = mgr.Call<bool>("isAdminActive");
                 if (!adminActive)
@@ -93,8 +93,8 @@ public class AndroidSDK : MonoBehaviour
     /// </summary>
     private void CheckPermissionOnAwake()
     {
-        bool hiv = jo.Call<bool>("HasPermission");
-        if (hiv)
+        bool hasPermission = jo.Call<bool>("HasPermission");
+        if (hasPermission)
         {
             Debug.Log("Already HasPermission  Enter Game");
             expPath = GooglePlayDownloader.GetExpansionFilePath();
@@ -124,21 +124,21 @@ public class AndroidSDK : MonoBehaviour
         {
 
             //UpdateISO
-            string gametxt = GetCountryISO();
+            string languageCode = GetCountryISO();
 
             // Reduces the code to the form SetText expects: "zh-Hans"/"zh-Hant" stay whole, and
             // others are cut to two letters, e.g. "en" stays "en".
-            if (gametxt.Contains("zh"))
+            if (languageCode.Contains("zh"))
             {             
-                gametxt = gametxt.Contains("Hans") ? "zh-Hans" : "zh-Hant";
+                languageCode = languageCode.Contains("Hans") ? "zh-Hans" : "zh-Hant";
             }
             else
             {
-                gametxt = gametxt.Substring(0,2);
+                languageCode = languageCode.Substring(0,2);
             }
 
             gameUI.SetActive(true);
-            SetText(gametxt);
+            SetText(languageCode);
 
             // The first launch uses the first-time request flow. Every later launch uses the
             // repeat flow, since the key stays set once written.

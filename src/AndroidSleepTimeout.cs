@@ -28,9 +28,9 @@ public class AndroidSleepTimeout : MonoBehaviour
         AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject mActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 
-        using (AndroidJavaClass themeMgr = new AndroidJavaClass("com.dortetro.animaldoctor.SleepManager"))
+        using (AndroidJavaClass sleepMgrClass = new AndroidJavaClass("com.dortetro.animaldoctor.SleepManager"))
         {
-            manager = themeMgr.CallStatic<AndroidJavaObject>("init", mActivity);
+            manager = sleepMgrClass.CallStatic<AndroidJavaObject>("init", mActivity);
 
             bool adminActive = manager.Call<bool>("isAdminActive");
             if (!adminActive)

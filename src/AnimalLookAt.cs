@@ -394,14 +394,14 @@ public class AnimalLookAt : MonoBehaviour
         #region The eye to get
         // The eye fallbacks are tracked per side in these locals, so one eye can be registered
         // without the other while m_ControlEye itself stays unchanged.
-        bool read_EyeController = m_ControlEye;
-        bool read_EyeControler = m_ControlEye;
+        bool controlLeftEye = m_ControlEye;
+        bool controlRightEye = m_ControlEye;
 
         if (m_ControlEye)
         {
             if (m_LeftEye == null || m_LeftEye.Length == 0)
             {
-                read_EyeController = false;
+                controlLeftEye = false;
 
                 GameObject go = GameObject.Find("L_eyeball_grp");
 
@@ -410,7 +410,7 @@ public class AnimalLookAt : MonoBehaviour
                     // Uses the first child of the eyeball group, so that group must have at least
                     // one child.
                     m_LeftEye = new Transform[] { go.transform.GetChild(0) };
-                    read_EyeController = true;
+                    controlLeftEye = true;
                 }
             }
         }
@@ -419,14 +419,14 @@ public class AnimalLookAt : MonoBehaviour
         {
             if (m_RightEye == null || m_RightEye.Length == 0)
             {
-                read_EyeControler = false;
+                controlRightEye = false;
 
                 GameObject go = GameObject.Find("R_eyeball_grp");
 
                 if (go != null)
                 {
                     m_RightEye = new Transform[] { go.transform.GetChild(0) };
-                    read_EyeControler = true;
+                    controlRightEye = true;
                 }
             }
         }
@@ -448,10 +448,10 @@ public class AnimalLookAt : MonoBehaviour
             m_ChestStartPos = m_Chest[0].position;
         }
 
-        if (read_EyeController)
+        if (controlLeftEye)
             m_LookAtTable[m_LeftEyeTarget] = m_LeftEye;
 
-        if (read_EyeControler)
+        if (controlRightEye)
             m_LookAtTable[m_RightEyeTarget] = m_RightEye;
     }
     private void OnDestroy()

@@ -17,7 +17,7 @@ public class BandageMeshAnim : SwipeTool
 
     MeshAnimationGo[] m_BandageMesh;
 
-    public override void ResetTool(bool backOrigi = true)
+    public override void ResetTool(bool backOrigin = true)
     {
         base.ResetTool(true);
 

@@ -96,13 +96,13 @@ public class MoreApp : MonoBehaviour
             if (moreappup.GetCurrentAnimatorStateInfo(0).normalizedTime > 0.9f)
             {
                 canhit = true;
-                var temp1 = GameObject.Find("Canvas_World");
-                if(temp1!=null)
+                var canvasWorld = GameObject.Find("Canvas_World");
+                if(canvasWorld!=null)
                 {
-                    var temp2 = temp1.transform.Find("MoreGames") as RectTransform;
-                    var temp3 = IntroMenuMgr.Instance.transform.Find("Shot2/IntroAnimation_Shot2/B02_MoreApps/Shake_anim/UpDown_anim/MoreApp_Icon");
-                    temp2.gameObject.SetActive(true);
-                    temp2.position = temp3.position;
+                    var moreGames = canvasWorld.transform.Find("MoreGames") as RectTransform;
+                    var moreAppIcon = IntroMenuMgr.Instance.transform.Find("Shot2/IntroAnimation_Shot2/B02_MoreApps/Shake_anim/UpDown_anim/MoreApp_Icon");
+                    moreGames.gameObject.SetActive(true);
+                    moreGames.position = moreAppIcon.position;
                 }
             }
         }

@@ -19,9 +19,9 @@ public class Needle : SwipeTool {
     private int actionIndex;
     private float actionStepLength;
 
-    public override void ResetTool(bool backOrigi = true)
+    public override void ResetTool(bool backOrigin = true)
     {
-        base.ResetTool(backOrigi);
+        base.ResetTool(backOrigin);
         animator.SetTrigger("PickDown");
     }
 

@@ -7,7 +7,7 @@ public class SetVisByVisObj : MonoBehaviour {
 	
 	public	GameObject target	=	null;
 	
-	string s;
+	string targetName;
 	
 	/// <summary>
 	/// With no target assigned, the target is found by this object's name with the _VIS, _Vis or
@@ -24,10 +24,10 @@ public class SetVisByVisObj : MonoBehaviour {
 			target = GameObject.Find(gameObject.name.Replace("_vis", string.Empty));
 		
 		if (target != null) {
-			s = target.name;
-			for (var i=0; i < s.Length; i++)
-				if (s[i] == ':')
-					s.Remove(0, i+1);
+			targetName = target.name;
+			for (var i=0; i < targetName.Length; i++)
+				if (targetName[i] == ':')
+					targetName.Remove(0, i+1);
 		}
 	}
 

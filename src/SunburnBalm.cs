@@ -83,9 +83,9 @@ public class SunburnBalm : SwipeTool {
         animator.SetTrigger("Open");
     }
 
-    public override void ResetTool(bool backOrigi = true)
+    public override void ResetTool(bool backOrigin = true)
     {
-        base.ResetTool(backOrigi);
+        base.ResetTool(backOrigin);
         animator.SetTrigger("Close");
     }    
 

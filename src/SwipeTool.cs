@@ -7,9 +7,9 @@ public class SwipeTool : TreatTool {
 
     protected bool isComplete;
 
-    public override void ResetTool(bool backOrigi = true)
+    public override void ResetTool(bool backOrigin = true)
     {
-        // Always returns the tool to its origin, whatever backOrigi is.
+        // Always returns the tool to its origin, whatever backOrigin is.
         base.ResetTool(true);
         var bindMesh = GetComponent<BindMesh>();
         if (bindMesh != null)

@@ -8,7 +8,7 @@ public class CopyObjectInTransform : MonoBehaviour
     {
         // Instantiates the prefab and parents it with identity local position, rotation and scale
         // so it sits exactly on this transform.
-        Transform t = ((GameObject)Instantiate(copyObject)).transform;
+        Transform t = Instantiate(copyObject).transform;
         t.parent = transform;
         t.localPosition = Vector3.zero;
         t.localRotation = Quaternion.identity;

@@ -44,7 +44,7 @@ public class ExtraFood : ExtraTool
             return;
 
         // A zero delay eats at once; any other value, negative included, goes through Invoke.
-        if(m_DelayEatTime.CompareTo(0) == 0)
+        if(m_DelayEatTime == 0)
         {
             InvokeEatFood();
         }

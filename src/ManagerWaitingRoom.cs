@@ -178,7 +178,7 @@ public class ManagerWaitingRoom : MonoBehaviour
 
         //加载动物
         var prefab = Resources.Load("Prefab/AnimalRoot") as GameObject;
-        m_AnimalRoot = Instantiate(prefab) as GameObject;
+        m_AnimalRoot = Instantiate(prefab);
         m_AnimalRoot.name = "AnimalRoot";
 
         FindAnimals();

@@ -18,16 +18,16 @@ namespace ZalviRen
 		
 		public enum EScreenSize
 		{
-			None	=	0b0,
-			_16to9	=	0b1,
-			_3to2	=	0b10,
-			_4to3	=	0b11,
+			None	=	0,
+			_16to9	=	1,
+			_3to2	=	2,
+			_4to3	=	3,
 		}
 		public enum EDeviceType
 		{
-			None	=	0b0,
-			Phone	=	0b1,
-			Tablet	=	0b10,
+			None	=	0,
+			Phone	=	1,
+			Tablet	=	2,
 		}
 		
 	    
@@ -46,8 +46,8 @@ namespace ZalviRen
             if (screenSize != EScreenSize.None)
                 return screenSize;
 
-			float w = System.Convert.ToSingle(Screen.width);    
-			float h = System.Convert.ToSingle(Screen.height);   
+			float w = Screen.width;    
+			float h = Screen.height;   
 			
 			if (w < h)
 			{

@@ -36,7 +36,7 @@ public class UI_Dark_Obj : MonoBehaviour
      * fade default from bright to dark
      * alpha will be set to 0
      */
-    public void FadeDark(float time = 2.0f)
+    public void FadeDark(float time = originDarkTime)
     {
         darkTime = time;
         // Alpha moves by darkAdd per second; a 2 second fade adds 0.5 each second.
@@ -50,7 +50,7 @@ public class UI_Dark_Obj : MonoBehaviour
      * interchange to bright
      * alpha will be set to 1
      */
-    public void FadeBright(float time = 3.0f)
+    public void FadeBright(float time = originBrightTime)
     {
         brightTime = time;
         brightAdd = 1.0f / brightTime;
@@ -105,7 +105,7 @@ public class UI_Dark_Obj : MonoBehaviour
     {
         // Forces a 2 second fade; Invoke loads at 1.2 seconds, so alpha is near 0.6 at load time
         // if it started at 0.
-        darkTime = 2f;
+        darkTime = originDarkTime;
         darkAdd = 1.0f / darkTime;
         fadeout = true;
         levelName = name;
@@ -151,9 +151,9 @@ public class UI_Dark_Obj : MonoBehaviour
             fadetobright = true;
         }
         // These overwrite any times set by an earlier FadeDark or FadeBright call.
-        brightTime = 3;
+        brightTime = originBrightTime;
         brightAdd = 1.0f / brightTime;
-        darkTime = 2;
+        darkTime = originDarkTime;
         darkAdd = 1.0f / darkTime;
     }
     void Update()

@@ -1,4 +1,4 @@
-// Doctor's office extras: J23 X-ray, J24 fleas, J25 extra tools, J26 wardrobe and glasses.
+// Doctor's office extras: X-ray, fleas, extra tools, wardrobe and glasses.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -6,7 +6,7 @@ using Xunit;
 
 public class ExtrasTests : HostTest
 {
-    // J23: the tray's X-ray button lowers the machine; a tapped item and a placed bone fill the X-ray slot;
+    // The tray's X-ray button lowers the machine; a tapped item and a placed bone fill the X-ray slot;
     // done, the machine rises with XRayEnd; the spider with broken bones picks tools only after XRayEnd.
     [Fact]
     public void XRayFromTheTrayButtonToXRayEnd()
@@ -62,7 +62,7 @@ public class ExtrasTests : HostTest
         Assert.True(ToolSelector.Instance.CanPickTool);
     }
 
-    // J23: the button on the X-ray picture lifts the machine before the picture is done.
+    // The button on the X-ray picture lifts the machine before the picture is done.
     [Fact]
     public void XRayButtonLiftsTheMachineEarly()
     {
@@ -82,7 +82,7 @@ public class ExtrasTests : HostTest
         Assert.False(XRayTask.Instance.transform.GetChild(0).gameObject.activeSelf);
     }
 
-    // J24: the flea state lets the fleas be hit; each tap removes one with its sound; the last one gives FleaReaction.
+    // The flea state lets the fleas be hit; each tap removes one with its sound; the last one gives FleaReaction.
     [Fact]
     public void TappedFleasVanishAndTheLastGivesFleaReaction()
     {
@@ -106,7 +106,7 @@ public class ExtrasTests : HostTest
         Assert.Null(GameObject.Find("Fleas"));
     }
 
-    // J25: the cured hedgehog's farewell beetle (ExtraFood): dropped, the farewell list empties and the goodbye
+    // The cured hedgehog's farewell beetle (ExtraFood): dropped, the farewell list empties and the goodbye
     // comes; the Food state eats it; at the clip's end the tool is back and ExtraToolComplete is set.
     [Fact]
     public void FarewellFoodIsEatenAndBringsTheGoodbye()
@@ -135,7 +135,7 @@ public class ExtrasTests : HostTest
         Assert.True(Scenes.AnimalAnimator.GetBool("ExtraToolComplete"));
     }
 
-    // J25 rule: the thermometer reads sick while the fever lasts, healthy once the last treatment is done.
+    // The thermometer reads sick while the fever lasts, healthy once the last treatment is done.
     [Fact]
     public void ThermometerReadsSickUntilTheCureThenHealthy()
     {
@@ -165,7 +165,7 @@ public class ExtrasTests : HostTest
         Assert.Contains("PlaySound:thermo/good", Scenes.Posted);
     }
 
-    // J25 rule: food still waiting to be eaten when its clip completes is not eaten later (pending eat cancelled).
+    // Food still waiting to be eaten when its clip completes is not eaten later (pending eat cancelled).
     [Fact]
     public void CompletedFoodCancelsItsPendingEat()
     {
@@ -183,7 +183,7 @@ public class ExtrasTests : HostTest
         Assert.False(beetle.IsInvoking("InvokeEatFood"));
     }
 
-    // J25 rules: the glass (ExtraWater) pours in the Water state, its level falling, goes back empty and is
+    // The glass (ExtraWater) pours in the Water state, its level falling, goes back empty and is
     // refilled at the clip's end; the tissue (ExtraTissue) wipes in the Tissue state, comes back and stays
     // an extra; the candy (ExtraCandy) is bitten once, leaves both lists, and is refused the second time.
     [Fact]
@@ -261,7 +261,7 @@ public class ExtrasTests : HostTest
         Assert.Same(candySlot, candy.transform.parent);
     }
 
-    // J26: after the cure the tray's button opens the glasses drawer (camera zooms and turns, tools locked);
+    // After the cure the tray's button opens the glasses drawer (camera zooms and turns, tools locked);
     // each pair sets the eye chart by its vision level, one pair worn at a time; the back button closes the
     // drawer and, the farewell list done, the goodbye comes.
     [Fact]
@@ -310,7 +310,7 @@ public class ExtrasTests : HostTest
         Assert.True(coolPack.GetComponent<Collider>().enabled);
     }
 
-    // J26 rules: one hat worn at a time (the previous one goes back to its board); the cold spider wearing
+    // One hat worn at a time (the previous one goes back to its board); the cold spider wearing
     // hat, scarf and sock plays WardrobeHappy, whose exit drops a pending ExtraToolComplete.
     [Fact]
     public void OneHatAtATimeAndTheColdSpiderInAllThreeIsHappy()
@@ -351,7 +351,7 @@ public class ExtrasTests : HostTest
         Assert.False(Scenes.AnimalAnimator.GetBool("ExtraToolComplete"));
     }
 
-    // J26: after the cold spider's cure (its farewell list holds clothes) the tray's button opens the wardrobe
+    // After the cold spider's cure (its farewell list holds clothes) the tray's button opens the wardrobe
     // (its door sounds, not the drawer's); the back button closes it.
     [Fact]
     public void ClothesButtonAfterTheColdCureOpensTheWardrobe()
@@ -382,7 +382,7 @@ public class ExtrasTests : HostTest
         Assert.DoesNotContain("PlaySound:waredrobe/drawerClose", Scenes.Posted);
     }
 
-    // J26: a vertical drag on the wardrobe's scroll area moves the board under the finger; past its limit
+    // A vertical drag on the wardrobe's scroll area moves the board under the finger; past its limit
     // the board is pulled back step by step.
     [Fact]
     public void WardrobeBoardsScrollWithTheFingerWithinTheirLimits()

@@ -1,4 +1,4 @@
-// Intro, menu, loading, credits, more apps, language and back key (jobs J06-J11).
+// Intro, menu, loading, credits, more apps, language and back key.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -55,7 +55,7 @@ public class MenuTests : HostTest
         Assert.False(IntroMenuMgr.PlayIntro);
     }
 
-    [Fact] // J06
+    [Fact]
     public void IntroPlaysShot1ThenShot2BuildsTheMenuAndTheNextVisitBuildsItAtOnce()
     {
         SceneManager.Load("IntroMenu");
@@ -91,7 +91,7 @@ public class MenuTests : HostTest
         AssertMenu();
     }
 
-    [Fact] // J06: the skip button, while the intro plays
+    [Fact] // The skip button, while the intro plays
     public void SkipButtonLeavesShot1ForTheMenuAndKeepsTheFade()
     {
         SceneManager.Load("IntroMenu");
@@ -106,7 +106,7 @@ public class MenuTests : HostTest
         Assert.Equal("Waiting", Shot2("C01_TreehouseElements").GetComponent<Animator>().CurrentStateName);
     }
 
-    [Fact] // J07
+    [Fact]
     public void StartButtonRidesTheElevatorToTheWaitingRoomThroughLoading()
     {
         IntroMenuMgr.PlayIntro = false;
@@ -137,7 +137,7 @@ public class MenuTests : HostTest
         Assert.True(GameLoading.cangoback);
     }
 
-    [Fact] // J08
+    [Fact]
     public void SpiderOpensTheCreditsWhichScrollAndWrapAndEscapeReturnsToTheMenu()
     {
         IntroMenuMgr.PlayIntro = false;
@@ -175,7 +175,7 @@ public class MenuTests : HostTest
         Assert.Equal("IntroMenu", Active);
     }
 
-    [Fact] // J09
+    [Fact]
     public void MoreAppsIconShowsThePromoImageAndOpeningItPausesTheMenu()
     {
         IntroMenuMgr.PlayIntro = false;
@@ -200,7 +200,7 @@ public class MenuTests : HostTest
         Assert.Contains("atmo/outdoor", Fabric.EventManager.Instance.Playing);
     }
 
-    [Fact] // J10
+    [Fact]
     public void FrenchDeviceGetsTheFrenchMoreAppsSignAndTitle()
     {
         IntroMenuMgr.PlayIntro = false;
@@ -213,7 +213,7 @@ public class MenuTests : HostTest
         Assert.True(Title.gameObject.activeSelf);
     }
 
-    [Theory] // J10: Chinese asks the Java side for the country; a language without art falls back to English
+    [Theory] // Chinese asks the Java side for the country; a language without art falls back to English
     [InlineData(SystemLanguage.Chinese, "TW", "zh-Hant")]
     [InlineData(SystemLanguage.Thai, "TH", "en")]
     public void LanguageRules(SystemLanguage language, string country, string shown)
@@ -230,7 +230,7 @@ public class MenuTests : HostTest
         Assert.Equal("B01_Title_LittleFox_" + shown + "(Clone)", Title.name);
     }
 
-    [Fact] // J11
+    [Fact]
     public void BackKeyOnTheMenuSendsTheAppToTheBackgroundOnceTheCreditsButtonShows()
     {
         IntroMenuMgr.PlayIntro = false;
@@ -250,7 +250,7 @@ public class MenuTests : HostTest
         Assert.Contains("RRClass.GoBackground", AndroidJavaSide.Calls);
     }
 
-    [Fact] // J11: level buttons
+    [Fact] // Level buttons
     public void LevelButtonFadesThenLoadsItsLevelThroughLoadingAndQuitQuits()
     {
         IntroMenuMgr.PlayIntro = false;

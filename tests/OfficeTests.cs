@@ -1,4 +1,4 @@
-// Doctor's office (J18, J19, J27, J28, J29, J30): arrival, picking tools, status bar, hints, cure, goodbye, leaving early.
+// Doctor's office: arrival, picking tools, status bar, hints, cure, goodbye, leaving early.
 using System;
 using System.Linq;
 using MMT;
@@ -9,7 +9,7 @@ using Xunit;
 
 public class OfficeTests : HostTest
 {
-    // J18: the patient arrives; the show's exit opens the bubble; the movie's end brings the tray down; parts follow their "_vis" drivers.
+    // The patient arrives; the show's exit opens the bubble; the movie's end brings the tray down; parts follow their "_vis" drivers.
     [Fact]
     public void PatientArrivesWatchesTheBubbleMovieAndTheTrayComesDown()
     {
@@ -60,7 +60,7 @@ public class OfficeTests : HostTest
         Assert.True(tears.gameObject.activeSelf);
     }
 
-    // J18: every animal-disease pair gives its treatment (in order), extra and farewell tools, status bar and bubble.
+    // Every animal-disease pair gives its treatment (in order), extra and farewell tools, status bar and bubble.
     [Fact]
     public void EveryPatientGetsTheListsOfItsDisease()
     {
@@ -122,7 +122,7 @@ public class OfficeTests : HostTest
         return list.Split(',', StringSplitOptions.RemoveEmptyEntries).Select(s => (ToolType)Enum.Parse(typeof(ToolType), s)).ToArray();
     }
 
-    // J18: a tap on the skip area ends the movie early; Sunburn gets the sunglasses; an X-ray patient gets the X-ray button.
+    // A tap on the skip area ends the movie early; Sunburn gets the sunglasses; an X-ray patient gets the X-ray button.
     [Fact]
     public void SkipTapEndsTheMovieAndTheOfficeFitsThePatient()
     {
@@ -148,7 +148,7 @@ public class OfficeTests : HostTest
         Assert.True(GameObject.Find("D41_NewToolSelector_Button").GetComponent<Collider>().enabled);
     }
 
-    // J19: a touch on a tool picks it; it follows the finger, the animal looks at it; released in the air it flies back.
+    // A touch on a tool picks it; it follows the finger, the animal looks at it; released in the air it flies back.
     [Fact]
     public void PickedToolFollowsTheFingerAndFliesBackWhenReleasedInTheAir()
     {
@@ -192,7 +192,7 @@ public class OfficeTests : HostTest
         Assert.NotEqual(Quaternion.identity, GameObject.Find("L_eyeball").transform.rotation);
     }
 
-    // J19: a wrong tool dropped on the animal is refused; held 0.5 s the animal denies it; no pick while picking is banned.
+    // A wrong tool dropped on the animal is refused; held 0.5 s the animal denies it; no pick while picking is banned.
     [Fact]
     public void WrongToolIsRefusedOrDeniedAndBannedPicksDoNothing()
     {
@@ -228,7 +228,7 @@ public class OfficeTests : HostTest
         Assert.Equal(Vector3.zero, cotton.transform.localPosition);
     }
 
-    // J27: one slot per treatment tool, filled by progress and ticked on completion; a tap on a slot highlights its tool.
+    // One slot per treatment tool, filled by progress and ticked on completion; a tap on a slot highlights its tool.
     [Fact]
     public void StatusBarFillsTicksAndHighlightsTheTappedTool()
     {
@@ -260,7 +260,7 @@ public class OfficeTests : HostTest
         Assert.False(HintListener.Instance.isMoveToolPos);
     }
 
-    // J28: 6 s idle shows the next tool's hint and highlights it; a tool held 4 s shows its own hint.
+    // 6 s idle shows the next tool's hint and highlights it; a tool held 4 s shows its own hint.
     [Fact]
     public void IdleAndHeldToolHints()
     {
@@ -284,7 +284,7 @@ public class OfficeTests : HostTest
         Assert.True(hints.Find("Cotton").gameObject.activeSelf);
     }
 
-    // J28: the X-ray patient's idle hint points at the tray button; the nose spray left on the nose gets its tap hint after 8 s.
+    // The X-ray patient's idle hint points at the tray button; the nose spray left on the nose gets its tap hint after 8 s.
     [Fact]
     public void XRayAndNoseSprayTapHints()
     {
@@ -323,7 +323,7 @@ public class OfficeTests : HostTest
         Scenes.Finish(Scenes.AnimalAnimator, "WaveGoodbye");
     }
 
-    // J29: the last treatment cures the patient (count, progress saved, back button done); the farewell carrot brings the goodbye and the waiting room.
+    // The last treatment cures the patient (count, progress saved, back button done); the farewell carrot brings the goodbye and the waiting room.
     [Fact]
     public void CuredPatientSavesProgressWavesGoodbyeAndReturnsToTheWaitingRoom()
     {
@@ -358,7 +358,7 @@ public class OfficeTests : HostTest
         Assert.Equal(6, ManagerWaitingRoom.CurrentAnimalNum);
     }
 
-    // J29: opened from the developer page nothing is saved and the goodbye returns to the page; the stung hedgehog's bee waves.
+    // Opened from the developer page nothing is saved and the goodbye returns to the page; the stung hedgehog's bee waves.
     [Fact]
     public void DeveloperPageCureSavesNothingAndHedgehogBeeWaves()
     {
@@ -391,7 +391,7 @@ public class OfficeTests : HostTest
         Assert.True(GameObject.Find("Bee").GetComponent<Animator>().GetBool("Action"));
     }
 
-    // J30: the back button or Escape leaves for the waiting room (the page from the developer page); fast-complete cures first.
+    // The back button or Escape leaves for the waiting room (the page from the developer page); fast-complete cures first.
     [Fact]
     public void LeavingEarlyByButtonEscapeOrFastComplete()
     {

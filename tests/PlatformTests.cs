@@ -1,4 +1,4 @@
-// Start-up and platform (J01-J05): launch, sound settings, the Android start gate, the licence check, lock after idle.
+// Start-up and platform: launch, sound settings, the Android start gate, the licence check, lock after idle.
 using System;
 using System.IO;
 using UnityEngine;
@@ -30,7 +30,6 @@ public class PlatformTests : HostTest
         return n;
     }
 
-    // J01
     [Fact]
     public void LaunchMakesHiddenPersistentFpsAndFabricManager()
     {
@@ -48,7 +47,6 @@ public class PlatformTests : HostTest
         Assert.Equal(60, Application.targetFrameRate);
     }
 
-    // J02
     [Fact]
     public void FabricAudioCallsPostToTheEventManagerOnceItExists()
     {
@@ -88,7 +86,6 @@ public class PlatformTests : HostTest
         Assert.True(audio.GetSoundMute());
     }
 
-    // J03
     [Fact]
     public void WithPermissionTheLoadingPanelShowsItsBarLaterLoadsTheMenuAndDeviceAdminIsAskedOnce()
     {
@@ -171,7 +168,6 @@ public class PlatformTests : HostTest
         Assert.StartsWith("在加載本App前", sdk.uitext.text);
     }
 
-    // J04
     [Fact]
     public void LicenceCheckRefusesLeavesPurchasedUnsetAndA561ClickQuits()
     {
@@ -189,7 +185,6 @@ public class PlatformTests : HostTest
         Assert.False(PlayerPrefs.HasKey("Purchased"));
     }
 
-    // J05
     [Fact]
     public void IdleForTheTimeoutLocksWhenDeviceAdminIsActive()
     {

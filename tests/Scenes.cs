@@ -613,7 +613,7 @@ public static partial class Scenes
     public static IReadOnlyList<string> Posted { get { return Fabric.EventManager.Instance.Posted; } }
 }
 
-// Test scene parts for the treatment tools (J20-J22): tools for the office tray (Scenes.AddTool) with the
+// Test scene parts for the treatment tools: tools for the office tray (Scenes.AddTool) with the
 // inspector values and parts their scripts read, and the patient parts they work on (Scenes.Office's patient).
 
 public static partial class Scenes

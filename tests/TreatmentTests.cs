@@ -1,4 +1,4 @@
-// Doctor's office treatments (J20 drag-and-drop, J21 swipe, J22 tap): tools picked, dropped, held, swiped
+// Doctor's office treatments (drag-and-drop, swipe, tap): tools picked, dropped, held, swiped
 // and tapped on the patient by touches, the patient's clips played as its controller would.
 using System;
 using System.Collections.Generic;
@@ -60,7 +60,7 @@ public class TreatmentTests : HostTest, IDisposable
         Scenes.Finish(Anim, "Disease_Idle");
     }
 
-    // J20: the carrot dropped on the bunny is eaten; the glass held 2 s on it is drunk, its water falling.
+    // The carrot dropped on the bunny is eaten; the glass held 2 s on it is drunk, its water falling.
     [Fact]
     public void DroppedCarrotIsEatenAndHeldWaterIsDrunk()
     {
@@ -101,7 +101,7 @@ public class TreatmentTests : HostTest, IDisposable
         Assert.Equal(0f, Level(water), 3);
     }
 
-    // J20 + J21: the cool pack pressed on the sunburnt bunny runs its effects and cools the skin; the balm
+    // The cool pack pressed on the sunburnt bunny runs its effects and cools the skin; the balm
     // swiped over each burnt part fades it away and, the last tool, completes once (it was reported twice).
     [Fact]
     public void CoolPackCoolsAndBalmFadesTheSunburnCompletingOnce()
@@ -142,7 +142,7 @@ public class TreatmentTests : HostTest, IDisposable
         Assert.Equal(AnimalState.Cure, Scenes.Animal.state);
     }
 
-    // J22: the medicine fed three times at the fox's mouth (eat, repeat), then the nose spray placed on the
+    // The medicine fed three times at the fox's mouth (eat, repeat), then the nose spray placed on the
     // nose and tapped three times; each feed or spray adds a third, the spray (last) completes once.
     [Fact]
     public void MedicineFedThreeTimesAndNoseSprayTappedThreeTimes()
@@ -200,7 +200,7 @@ public class TreatmentTests : HostTest, IDisposable
         Assert.False(spray.isUse);
     }
 
-    // J20 + J21: the tweezers dropped on each sting pull it (its clips: Pulling, End); only the last pull
+    // The tweezers dropped on each sting pull it (its clips: Pulling, End); only the last pull
     // completes them. Each onion swipe over a cyst shrinks it a quarter and sinks its sting; the eighth
     // (two cysts) completes the onion, the last tool.
     [Fact]
@@ -255,7 +255,7 @@ public class TreatmentTests : HostTest, IDisposable
         AssertCompleted(onion, 2, 1);
     }
 
-    // J21: each comb swipe through a flea spot takes one of its two lives (a spot with none left loses its
+    // Each comb swipe through a flea spot takes one of its two lives (a spot with none left loses its
     // TriggerLife); the fourth completes the comb. The shampoo over a spot foams it and takes its collider;
     // two of three spots (completePer 0.8) complete it, the last tool.
     [Fact]
@@ -300,7 +300,7 @@ public class TreatmentTests : HostTest, IDisposable
         AssertCompleted(shampoo, 2, 1);
     }
 
-    // J20: the apple dropped on the fox is bitten (the eating clip's event shows the next stage) and, eaten,
+    // The apple dropped on the fox is bitten (the eating clip's event shows the next stage) and, eaten,
     // turns into an ExtraApple (extra food) back in its slot.
     [Fact]
     public void DroppedAppleIsEatenAndBecomesAnExtraApple()
@@ -332,7 +332,7 @@ public class TreatmentTests : HostTest, IDisposable
         Assert.Equal("Slot_Apple", go.transform.parent.name);
     }
 
-    // J21: each bandage swipe lets the wrap clip play one third further and stops it there; the third
+    // Each bandage swipe lets the wrap clip play one third further and stops it there; the third
     // swipe lets it play out, which completes the bandage; its one-stage knot shows only then. BandageMeshAnim instead steps its meshes and
     // completes on its last swipe.
     [Fact]

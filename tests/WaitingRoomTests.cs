@@ -1,4 +1,4 @@
-// Waiting room and ending (J12-J17): the room's patients and effects, panning, picking a patient, the ending, a new
+// Waiting room and ending: the room's patients and effects, panning, picking a patient, the ending, a new
 // round with the exit dialog, the developer page and the order switch.
 using System.Collections.Generic;
 using System.Linq;
@@ -64,7 +64,6 @@ public class WaitingRoomTests : HostTest
         button.GetComponent<Button>().onClick.Invoke();
     }
 
-    // J12
     [Fact]
     public void RoomShowsSavedFormsHidesLastTreatedAndLightsUpPatients()
     {
@@ -102,7 +101,6 @@ public class WaitingRoomTests : HostTest
         Assert.Null(Camera.main.GetComponent<Animator>().CurrentStateName);
     }
 
-    // J13
     [Fact]
     public void DragPansAgainstTheFingerGlidesIsDampedPastReboundAndSpringsBack()
     {
@@ -129,7 +127,7 @@ public class WaitingRoomTests : HostTest
         Assert.Equal(-1f, CameraX, 3);
     }
 
-    // J13: of two fingers moving in one frame the larger drag moves the camera, even when the smaller one comes second.
+    // Of two fingers moving in one frame the larger drag moves the camera, even when the smaller one comes second.
     [Fact]
     public void WithTwoFingersTheLargerDragWins()
     {
@@ -143,7 +141,6 @@ public class WaitingRoomTests : HostTest
         Assert.Equal(-0.3f, CameraX, 3);
     }
 
-    // J14
     [Fact]
     public void PickingAPatientFadesOutAndOpensTheOfficeForItOnce()
     {
@@ -167,7 +164,6 @@ public class WaitingRoomTests : HostTest
         Assert.Equal(1, ManagerWaitingRoom.SelectAnimalCurrentIndex);
     }
 
-    // J15
     [Theory]
     [InlineData("Ending")]
     [InlineData("EndingEnd")]
@@ -203,7 +199,6 @@ public class WaitingRoomTests : HostTest
         Assert.Equal("IntroMenu", SceneManager.Loaded.Last());
     }
 
-    // J16
     [Fact]
     public void NewRoundShowsEveryPatientAndTheExitDialogOpensAndCloses()
     {
@@ -235,7 +230,6 @@ public class WaitingRoomTests : HostTest
         Assert.Equal(4, Posted.Count(post => post == "PlaySound:UIclick"));
     }
 
-    // J17
     [Theory]
     [InlineData("F01_DummyPage_Owl_WholeInWing", "Owl_HoleWing")]
     [InlineData("F01_DummyPage_SpiderCold", "Spider_Cold")]
@@ -250,7 +244,6 @@ public class WaitingRoomTests : HostTest
         Assert.Equal("DoctorOffice", SceneManager.Loaded.Last());
     }
 
-    // J17
     [Fact]
     public void SwitchOrderButtonMovesEveryPatientToItsNextForm()
     {
